@@ -552,6 +552,8 @@ namespace LorriLix
 		private static cPort port;
 
         private static UdpClient Discover = new UdpClient(0);
+        // The broadcast address, unless App.config's appSettings name another.
+        private static IPAddress DiscoverAddress = IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["DiscoverAddress"] ?? IPAddress.Broadcast.ToString());
         private static byte[] DiscoverString = { (byte)'X', (byte)'C', (byte)'D', (byte)'d', 0x35, 0x0f, 0xd6, 0x8f };
         public byte I2cAddr;
         public String comname;
@@ -604,9 +606,9 @@ namespace LorriLix
 
         public string[] DiscoverEthernetClients()
         {
-            // Broadcasts the fixed probe to port 7719; every device that answers within the window
-            // is listed by source IP.
-            Discover.Send(DiscoverString, 8, new IPEndPoint(IPAddress.Broadcast, 7719));
+            // Sends the fixed probe to port 7719 of DiscoverAddress; every device that answers
+            // within the window is listed by source IP.
+            Discover.Send(DiscoverString, 8, new IPEndPoint(DiscoverAddress, 7719));
 
             List<string> IPs = new List<string>();
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using XCD_Compiler;
 
 namespace LorriLix
 {
@@ -231,7 +230,7 @@ namespace LorriLix
                 if (signature == 0xFFFF && len == 0xFFFF)
                     return true;
 
-                uint crc2 = XCD_Compiler.Compiler.Adler32(Flash, i + 4, len - 4);
+                uint crc2 = Compiler.Adler32(Flash, i + 4, len - 4);
 
                 if (crc != crc2) return false;
                 // The record size is padded the same way as in EncodeRecord, for example len 13

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using XCD_Compiler;
 
 namespace LorriLix
 {

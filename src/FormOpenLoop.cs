@@ -226,7 +226,7 @@ namespace LorriLix
                     if (Convert.ToBoolean(dgvConfig[1, 1].FormattedValue)) newCfg |= 1 << 18;
                     if (dgvConfig[1, 2].Value.ToString() == DriveModes[0]) newCfg |= 1 << 16;
                     iConfVals[0] = newCfg;
-                    Form1.Comm.ExecuteCommand((byte)XCD_Compiler.Get.Commnds.SetVars, (byte)0, new double[] { 900, newCfg }, true);
+                    Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, (byte)0, new double[] { 900, newCfg }, true);
                 }
             }
             if (n >= 3 && n < 6)
@@ -244,8 +244,8 @@ namespace LorriLix
                 }
                 // Byte offset 4 puts e into iConfVals[1] and iConfVals[2].
                 Buffer.BlockCopy(e, 0, iConfVals, 4, 8);
-                Form1.Comm.ExecuteCommand((byte)XCD_Compiler.Get.Commnds.SetVars, (byte)0, new double[] { 902, iConfVals[1] }, true);
-                Form1.Comm.ExecuteCommand((byte)XCD_Compiler.Get.Commnds.SetVars, (byte)0, new double[] { 903, iConfVals[2] }, true);
+                Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, (byte)0, new double[] { 902, iConfVals[1] }, true);
+                Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, (byte)0, new double[] { 903, iConfVals[2] }, true);
             }
             if (n >= 6)
             {
@@ -279,7 +279,7 @@ namespace LorriLix
             TextBoxOLC.Text = V.ToString();
             // The slider runs from -1000 to 1000 in tenths, so 12.5 becomes 125.
             TrackBarOLC.Value = (int)(V * 10F);
-            Form1.Comm.ExecuteCommand((byte)XCD_Compiler.Get.Commnds.ComVar, (byte)0, (double)V, true);
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.OpenLoop, (byte)0, (double)V, true);
         }
 
         private void TextBoxOLC_KeyPress(object sender, KeyPressEventArgs e)

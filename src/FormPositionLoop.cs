@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using XCD_Compiler;
 
 
 namespace LorriLix
@@ -73,9 +72,9 @@ namespace LorriLix
         private void InitDgvMonitor()
         {
             string[] lVarList;
-            XCD_Compiler.Compiler.GetVarList(out lVarList, out MonitorIds, 0x1003, 0);
-            dgvMonitor.Rows.Add(2);
+            Compiler.GetVarList(out lVarList, out MonitorIds, 0x1003, 0);
             ((DataGridViewComboBoxColumn)dgvMonitor.Columns[0]).Items.AddRange(lVarList);
+            dgvMonitor.Rows.Add(2);
             string RegEntry = AboutDlg.AssemblyTitle;
             dgvMonitor[0, 0].Value = Microsoft.VisualBasic.Interaction.GetSetting(RegEntry, "ServoTuner", "Monitor0var", "none");
             dgvMonitor[1, 0].Value = Microsoft.VisualBasic.Interaction.GetSetting(RegEntry, "ServoTuner", "Monitor0scale", "1.0");

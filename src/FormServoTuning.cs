@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using XCD_Compiler;
 using System.Threading;
 
 namespace LorriLix
@@ -105,9 +104,10 @@ namespace LorriLix
             string[] aMonitor;
             // The combo items and MonitorIds share indices, and UpdateMonitor relies on this.
             Compiler.GetVarList(out aMonitor, out MonitorIds, 0x1003, 0);
-            // The row index is the monitor channel number, 0 or 1.
-            dgvMonitor.Rows.Add(2);
             ((DataGridViewComboBoxColumn)dgvMonitor.Columns[0]).Items.AddRange(aMonitor);
+            // The row index is the monitor channel number, 0 or 1. The rows come after the
+            // items, since Mono's combo cells cannot take items while their value is null.
+            dgvMonitor.Rows.Add(2);
             string s = AboutDlg.AssemblyTitle;
             dgvMonitor[0, 0].Value = Microsoft.VisualBasic.Interaction.GetSetting(s, "ServoTuner", "Monitor0var", "none");
             dgvMonitor[1, 0].Value = Microsoft.VisualBasic.Interaction.GetSetting(s, "ServoTuner", "Monitor0scale", "1.0");
@@ -128,7 +128,7 @@ namespace LorriLix
             for (int i = 0; i < MotionPars.Length; i++)
             {
                 dgvMotionPars.Rows.Add(new object[] {
-                    XCD_Compiler.Compiler.varNames[MotionPars[i]],
+                    Compiler.varNames[MotionPars[i]],
                     "0.0" } );
             }
             foreach (string var in ConfLines)
@@ -178,7 +178,7 @@ namespace LorriLix
                 for (int i = 0; i < nLoopVars; i++)
                 {
                     dgvTuning.Rows.Add(new object[] {
-                       XCD_Compiler.Compiler.varNames[ TuneVars[i] ],
+                       Compiler.varNames[ TuneVars[i] ],
                        "0.0" } );
                 }
             }
@@ -500,7 +500,7 @@ namespace LorriLix
             // This lock is shared with every other lock on the literal "bgStatusReader".
             lock ("bgStatusReader")
             {
-                Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Move, 0, fMoveTo, true);
+                Form1.Comm.ExecuteCommand((byte)Communication.Command.Move, 0, fMoveTo, true);
                 Form1.ResetStatus();
             }
         }
@@ -508,7 +508,7 @@ namespace LorriLix
         private void buttonMoveTo2_Click(object sender, EventArgs e)
         {
             float fMoveTo = Convert.ToSingle(txtPos2.Text);
-            Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Move, 0, fMoveTo, true);
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.Move, 0, fMoveTo, true);
         }
 
         private void buttonBackAndForce_Click(object sender, EventArgs e)
@@ -525,9 +525,9 @@ namespace LorriLix
                 buttonBackAndForce.ForeColor = Color.Red;
                 lock ("bgStatusReader")
                 {
-                    Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Move, 0, fPars[0], true);
+                    Form1.Comm.ExecuteCommand((byte)Communication.Command.Move, 0, fPars[0], true);
                     Form1.ResetStatus();
-                    Status[0] |= (uint)XCD_Compiler.VirtualMachine.ExecutionStatus.MMWarmup;
+                    Status[0] |= 8u;
                 }
                 bgBackAndForce.RunWorkerAsync(fPars);
             }
@@ -575,7 +575,7 @@ namespace LorriLix
                         busCommError = true;
                         break;
                     }
-                    if ((Status[0] & (uint)XCD_Compiler.VirtualMachine.ExecutionStatus.MMWarmup) == 0) break;
+                    if ((Status[0] & 8u) == 0) break;
                     System.Threading.Thread.Sleep(50);
                 }
                 if (busCommError || bgBackAndForce.CancellationPending) return;
@@ -585,7 +585,7 @@ namespace LorriLix
                 System.Threading.Thread.Sleep((int)fPars[2]);
                 if (busCommError || bgBackAndForce.CancellationPending) return;
 
-                Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Move, 0, fPars[n], false);
+                Form1.Comm.ExecuteCommand((byte)Communication.Command.Move, 0, fPars[n], false);
                 n = n == 0 ? 1 : 0;
             }
         }
@@ -619,7 +619,7 @@ namespace LorriLix
                     NewVal[0] &= ~(uint)0x80001000;
                     if (Convert.ToBoolean(dgvTuning[1, 4].FormattedValue)) NewVal[0] |= 1 << 12;
                     // A uint is exact in a double, so the word reaches the command unchanged.
-                    Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Var, 0, new double[] { 900, NewVal[0] }, true);
+                    Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0, new double[] { 900, NewVal[0] }, true);
                 }
             }
             else if (e.RowIndex == 5)
@@ -691,9 +691,9 @@ namespace LorriLix
                     // A negative id sends address 0 with gain 0 instead of an id.
                     n = MonitorIds[n];
                     if (n >= 0)
-                        Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.MonitorVarId, 0, new double[] { Channel, n, gain }, true);
+                        Form1.Comm.ExecuteCommand((byte)Communication.Command.Monitor, 0, new double[] { Channel, n, gain }, true);
                     else
-                        Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.MonitorVarAddr, 0, new double[] { Channel, 0, 0.0 }, true);
+                        Form1.Comm.ExecuteCommand((byte)Communication.Command.MonitorAddr, 0, new double[] { Channel, 0, 0.0 }, true);
                 }
                 else
                 {
@@ -703,7 +703,7 @@ namespace LorriLix
                         // does not parse resets the cell to "none", which raises CellValueChanged
                         // again.
                         ulong iAddr = Convert.ToUInt64(Mon.Value.ToString(), 16);
-                        Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.MonitorVarAddr, 0, new double[] { Channel, iAddr, gain }, true);
+                        Form1.Comm.ExecuteCommand((byte)Communication.Command.MonitorAddr, 0, new double[] { Channel, iAddr, gain }, true);
                     }
                     catch
                     {
@@ -882,7 +882,7 @@ namespace LorriLix
             if (dgvConfig[1, 2].Value.ToString() == "Low") NewVal[0] |= 1 << 16;
             if (Convert.ToBoolean(dgvTuning[1, 4].FormattedValue)) NewVal[0] |= 1 << 12;
             Buffer.BlockCopy(NewVal, 0, TuneVals, iFlags * 4, 4);
-            Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Var, 0,
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0,
                 new double[] { 900, NewVal[0] }, true);
         }
 
@@ -941,7 +941,7 @@ namespace LorriLix
                     // The new word is cached so later SetBqFactors calls see the current enable
                     // bit.
                     TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
-                    Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Var, 0,
+                    Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0,
                         new double[] { 900, NewVal[0] }, true);
                 }
             }
@@ -981,7 +981,7 @@ namespace LorriLix
                     NewVal[0] &= ~(uint)0x80002000;
                     if (dgvBiquad2.GetEnable()) NewVal[0] |= 1 << 13;
                     TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
-                    Form1.Comm.ExecuteCommand(XCD_Compiler.VirtualMachine.MachineCommands.Var, 0,
+                    Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0,
                 new double[] { 900, NewVal[0] }, true);
                 }
             }
