@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -17,16 +16,10 @@ namespace LorriLix.Tests
             string errors = "";
             ThreadExceptionEventHandler h = (s, e) => errors += e.Exception;
             Application.ThreadException += h;
-            using (var main = new Form1())
+            using (var s = new Gui.Opened<Form>(button))
             {
-                main.Show();
-                Gui.Field<Button>(main, button).PerformClick();
-                Gui.Pump(300);
-                Form f = main.OwnedForms.Single();
-                Assert.IsType(screen, f);
-                Assert.True(f.Visible);
-                f.Close();
-                Gui.Pump(300);
+                Assert.IsType(screen, s.Screen);
+                Assert.True(s.Screen.Visible);
             }
             Application.ThreadException -= h;
             Assert.Equal("", errors);
