@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LorriLix.Tests
+{
+    public class BiquadTests
+    {
+        [Theory]
+        [InlineData("Low-Pass", new float[] { 100, 0.7f })]
+        [InlineData("Notch", new float[] { 500, 50, 0.1f })]
+        [InlineData("Full Biquad", new float[] { 200, 0.5f, 400, 0.3f })]
+        [InlineData("Native", new float[] { -1.9f, 0.904f, 0.001f, 0.002f, 0.001f })]
+        public void ParametersSurviveCoefficientsAndBack(string type, float[] pars)
+        {
+            using (var f = new Form())
+            {
+                var bq = new Biquad();
+                f.Controls.Add(bq);
+                f.Show();
+                bq.SetBqType(type);
+                Assert.Equal(type, bq.GetBqType());
+                Assert.Equal(2 + pars.Length, bq.RowCount);
+                for (int i = 0; i < pars.Length; i++) bq.SetValueByTag(3 + i, pars[i]);
+                float[] vals = new float[7];
+                bq.GetBqFactors(ref vals, 2, 0.1f);
+                Assert.Equal(1 + vals[2] + vals[3], vals[4] + vals[5] + vals[6], 5);
+
+                for (int i = 0; i < pars.Length; i++) bq.SetValueByTag(3 + i, 0f);
+                bq.SetBqFactors(vals, 2, 0.1f, true);
+                Assert.True(bq.GetEnable());
+                for (int i = 0; i < pars.Length; i++)
+                    Assert.Equal(pars[i], (float)bq.ValueByTag(3 + i), Math.Abs(pars[i]) * 1e-3);
+
+                bq.SetBqFactors(new float[] { 1, -1, 1, 1, 1 }, 0, 0.1f, false);
+                Assert.False(bq.GetEnable());
+                if (type != "Native")
+                    Assert.True(Enumerable.Range(0, pars.Length).All(i => float.IsNaN((float)bq.ValueByTag(3 + i))));
+            }
+        }
+
+        [Fact]
+        public void ServoTuningWritesBothStagesAndTheirEnableBits()
+        {
+            Gui.Connect();
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0, new double[] { 900, 0 }, true);
+            using (var s = new Gui.Opened<FormServoTuning>("buttonServoTuning"))
+            {
+                s.Screen.StatusChanged(null);
+                s.Screen.StatusChanged(new uint[2]);
+                foreach (var stage in new[] { new { Grid = "dgvBiquad1", Id = 17, Bit = 0x1000u }, new { Grid = "dgvBiquad2", Id = 67, Bit = 0x2000u } })
+                {
+                    var bq = Gui.Field<Biquad>(s.Screen, stage.Grid);
+                    Assert.Equal("Low-Pass", bq.GetBqType());
+                    bq[1, 2].Value = 100f;
+                    bq[1, 3].Value = 0.7f;
+                    float[] c = Form1.Comm.ReadVars(Enumerable.Range(stage.Id, 5).Select(i => (short)i).ToArray());
+                    Assert.Equal(2 * c[2], c[3]);
+                    Assert.Equal(1 + c[0] + c[1], c[2] + c[3] + c[4], 5);
+
+                    bq[1, 0].Value = true;
+                    uint w = BitConverter.ToUInt32(BitConverter.GetBytes(Form1.Comm.ReadVars(new short[] { 900 })[0]), 0);
+                    Assert.Equal(stage.Bit, w & stage.Bit);
+
+                    bq[1, 1].Value = "Notch";
+                    Assert.Equal(5, bq.RowCount);
+                    Assert.True(bq.GetEnable());
+                }
+            }
+        }
+    }
+}
