@@ -1432,8 +1432,8 @@ namespace LorriLix
 				"IO_3",
 				"IO_4",
 				"IO_5",
+				"IO_6",
 				"IO_7",
-				"IO_8",
 				"S_QUEUE",
 				"S_MOVE",
 				"S_BUSY",
@@ -1450,8 +1450,8 @@ namespace LorriLix
 			    0,                  //  IO_3
 			    0,                  //  IO_4
 			    0,                  //  IO_5
+			    0,                  //  IO_6
 			    0,                  //  IO_7
-			    0,                  //  IO_8
 			    VT_READONLY,        //  S_QUEUE
 			    VT_READONLY,        //  S_MOVE
 			    VT_READONLY,        //  S_BUSY

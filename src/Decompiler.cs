@@ -21,6 +21,7 @@ namespace LorriLix
         private static StreamWriter SW;
         private static int Jumps, Const;
         private static int Indent;
+        private static Compiler.IMC BlockEnd;   // the opcode that ended the last IF block
         /// <summary>
         /// Reports whether the opcode at cC starts a value, without moving cC. A Call counts only
         /// when its command is a function.
@@ -85,8 +86,9 @@ namespace LorriLix
                 case Compiler.IMC.PushFlag: Token = Compiler.flagNames[Code[cC++]]; break;
                 case Compiler.IMC.PushConst:
                     float X = GetConst(Code[cC++]);
-                    // A NaN constant prints as nothing, which leaves an empty argument.
-                    Token = Single.IsNaN(X) ? "" : X.ToString();
+                    // A NaN constant prints as nothing, which leaves an empty argument. Others print
+                    // round-trip in the invariant culture, which the compiler reads.
+                    Token = Single.IsNaN(X) ? "" : X.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case Compiler.IMC.Call:
                     Token = Compiler.Commands[Code[cC]] + "()";
@@ -139,10 +141,11 @@ namespace LorriLix
                     Op.Expr += "," + Right.Expr;
                 return Op;
             }
-            // Parentheses are added only when a side binds more loosely than the operator; terms
+            // Parentheses are added when a side binds more loosely than the operator, and on the
+            // right also when it binds as loosely, since operators group from the left; terms
             // have rank 10 and never get them.
             if (Left.Rank < Op.Rank) Left.Expr = "(" + Left.Expr + ")";
-            if (Right.Rank < Op.Rank) Right.Expr = "(" + Right.Expr + ")";
+            if (Right.Rank <= Op.Rank) Right.Expr = "(" + Right.Expr + ")";
             Op.Expr = Left.Expr + Op.Expr + Right.Expr;
             return Op;
         }
@@ -214,10 +217,8 @@ namespace LorriLix
                         ++cS;
                         s += Decompile1();
                         --Indent;
-                        // The If opcode is followed by one operand byte, so after the nested block
-                        // returns, Code[cC - 2] is the opcode that ended it; only IfElse means an
-                        // else branch follows.
-                        if (Code[cC - 2] == (byte)Compiler.IMC.IfElse)
+                        // Only a block ended by IfElse has an else branch after it.
+                        if (BlockEnd == Compiler.IMC.IfElse)
                         {
                             s += Indentation() + "else\r\n";
                             ++Indent;
@@ -229,8 +230,10 @@ namespace LorriLix
                         break;
                     case Compiler.IMC.IfElse:
                         ++cC;
+                        BlockEnd = Compiler.IMC.IfElse;
                         return Line + s;
                     case Compiler.IMC.IfEnd:
+                        BlockEnd = Compiler.IMC.IfEnd;
                         return Line + s;
                     // FOR...
                     case Compiler.IMC.For:

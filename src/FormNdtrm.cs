@@ -1139,7 +1139,7 @@ namespace LorriLix
             // without touching flash.
             if (!IPAddress.TryParse(textIpAddress.Text, out adr))
             {
-                MessageBox.Show("Error", "Invalid IP Address", 
+                MessageBox.Show("Invalid IP Address", "Error", 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -1147,7 +1147,7 @@ namespace LorriLix
             IPAddress mask;
             if (!IPAddress.TryParse(textIpMask.Text, out mask))
             {
-                MessageBox.Show("Error", "Invalid Net Mask", 
+                MessageBox.Show("Invalid Net Mask", "Error", 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -1160,7 +1160,7 @@ namespace LorriLix
             lic = System.Text.Encoding.ASCII.GetBytes(textLicense.Text);
             if (lic.Length > MaxLicense)
             {
-                MessageBox.Show("Error", "Maximum length of License text is 60 characters",
+                MessageBox.Show("Maximum length of License text is 60 characters", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -1500,10 +1500,6 @@ namespace LorriLix
                 byte lo = Convert.ToByte(line.Substring(5, 2), 16);
                 checkSum += lo;
                 curAddr += lo;
-                // Only a zero blockAddr is replaced here, so it takes the first nonzero record
-                // address. Later blocks set it where a gap opens them.
-                if (blockAddr == 0)
-                    blockAddr = curAddr;
 
                 // record type
                 byte recordType = Convert.ToByte(line.Substring(7, 2), 16);
@@ -2061,12 +2057,12 @@ namespace LorriLix
             IPAddress mask;
             if (!IPAddress.TryParse(textIpAddress.Text, out adr))
             {
-                MessageBox.Show("Error", "Invalid IP Address",
+                MessageBox.Show("Invalid IP Address", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else if (!IPAddress.TryParse(textIpMask.Text, out mask))
             {
-                MessageBox.Show("Error", "Invalid Net Mask", 
+                MessageBox.Show("Invalid Net Mask", "Error", 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation); 
             } else {
 

@@ -30,7 +30,7 @@ namespace LorriLix
         float[] bgStatus = null;
         uint[] lastStatus = null;
         static uint[] iConfVals = new uint[3];
-        static float[] fConfVals = new float[4];
+        static float[] fConfVals = new float[5];
 
         public FormOpenLoop()
         {
@@ -163,8 +163,8 @@ namespace LorriLix
             }
             else
             {
-                // The first three values are bit words (900, 902, 903) and the next four are
-                // floats for rows 6 to 9.
+                // The first three values are bit words (900, 902, 903) and the next five are
+                // floats for rows 6 to 10.
                 Buffer.BlockCopy(dr, 0, iConfVals, 0, 4 * iConfVals.Length);
                 Buffer.BlockCopy(dr, 4 * iConfVals.Length, fConfVals, 0, 4 * fConfVals.Length);
 
@@ -184,7 +184,7 @@ namespace LorriLix
                     dgvConfig[1, i].Value = ((iConfVals[1] & v) != 0) ? "Disable" : (iConfVals[2] & v) != 0 ? "Active Low" : "Active High";
                 }
 
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < fConfVals.Length; i++)
                 {
                     dgvConfig[1, 6 + i].Value = fConfVals[i].ToString();
                 }

@@ -370,6 +370,7 @@ namespace LorriLix
             this.Text = "Tune Servo Loop";
             this.Load += new System.EventHandler(this.FormPositionLoop_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormPositionLoop_FormClosed);
+            this.KeyPreview = true;
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormPositionLoop_KeyDown);
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);

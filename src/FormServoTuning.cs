@@ -859,11 +859,11 @@ namespace LorriLix
 
         private void FormPositionLoop_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode.ToString() == "1")
+            if (e.KeyCode == Keys.D1)
             {
                 buttonMoveTo1_Click(sender, null);
             }
-            else if (e.KeyCode.ToString() == "2")
+            else if (e.KeyCode == Keys.D2)
             {
                 buttonMoveTo2_Click(sender, null);
             }

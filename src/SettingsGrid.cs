@@ -161,9 +161,7 @@ namespace LorriLix
             Row = RowByTag(Tag);
             if (Row < 0) return null;
             Type t = Desc[Row].GetType();
-            // Only column Value0 is read here; for rows other than option bits, Ind is ignored, so
-            // ValueByTag(Tag, 1) still returns the first value.
-            object v = Table.Rows[Row][1];
+            object v = Table.Rows[Row][Ind + 1];
             if (t == typeof(RowDescOptionBit)) {
                 // Several RowDescOptionBit rows can share one Tag, each with its own mask. For
                 // example, rows with masks 0x1 and 0x4 that are both checked in column Ind give 5.
@@ -250,9 +248,8 @@ namespace LorriLix
             for (int r = 0; r < Desc.Length; r++)
                 sHead[r] = Desc[r].Head.Replace(" ", "");
             string[] sLines; string[] sl; string[] si;
-            // Lines are split on '\n' only, so the '\r' that ToText writes stays on the value part
-            // and reaches the last field passed to Convert.ChangeType.
-            sLines = s.Split('\n');
+            // Lines are split on '\r' and '\n', so the "\r\n" that ToText writes stays off the values.
+            sLines = s.Split('\r', '\n');
             foreach (string sLine in sLines)
             {
                 sl = sLine.Split('=');
