@@ -65,6 +65,8 @@ namespace LorriLix.Tests
             {
                 Device = new Device.Controller();
                 Device.Start();
+                // Its threads end with its sockets, before the test domain unloads.
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => Device.Stop();
             }
             Form1.Comm.OpenPort("127.0.0.1");
             Form1.Comm.I2cAddr = 0;
