@@ -550,7 +550,7 @@ namespace LorriLix
         {
             float[] fPars = (float[])e.Argument;
             float[] fStatus = null;
-            // This local Status hides the form field, so the MMWarmup bit set in the click handler
+            // This local Status hides the form field, so the status bit 8 set in the click handler
             // is not seen here; only word 900 as read back counts.
             uint[] Status = new uint[2];
             int n = 1;
