@@ -21,7 +21,10 @@ namespace LorriLix
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             base.OnCellValueChanged(e);
-            if (!Filling && e.RowIndex >= 0 && bqCellValueChanged != null) bqCellValueChanged(this, e);
+            if (Filling || e.RowIndex < 0 || bqCellValueChanged == null) return;
+            // A new type rebuilds the rows, which waits until the grid has ended the edit.
+            if (IsCurrentCellInEditMode && TagByRow(e.RowIndex) == 2) BeginInvoke(bqCellValueChanged, this, e);
+            else bqCellValueChanged(this, e);
         }
 
         /// <summary>

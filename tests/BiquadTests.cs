@@ -63,9 +63,22 @@ namespace LorriLix.Tests
                     uint w = BitConverter.ToUInt32(BitConverter.GetBytes(Form1.Comm.ReadVars(new short[] { 900 })[0]), 0);
                     Assert.Equal(stage.Bit, w & stage.Bit);
 
-                    bq[1, 1].Value = "Notch";
-                    Assert.Equal(5, bq.RowCount);
-                    Assert.True(bq.GetEnable());
+                    // The type is chosen in the list and the cell left, as a user does. Low-pass
+                    // coefficients fit no notch; back on Low-Pass they give 100 Hz and 0.7 again.
+                    foreach (var type in new[] { "Notch", "Low-Pass" })
+                    {
+                        Gui.Field<TabControl>(s.Screen, "tabControl2").SelectedTab = (TabPage)bq.Parent;
+                        bq.CurrentCell = bq[1, 1];
+                        bq.BeginEdit(true);
+                        ((ComboBox)bq.EditingControl).SelectedItem = type;
+                        bq.CurrentCell = bq[1, 2];
+                        Gui.Pump(100);
+                        Assert.Equal(type, bq.GetBqType());
+                        Assert.True(bq.GetEnable());
+                        Assert.Equal(type == "Notch" ? 5 : 4, bq.RowCount);
+                        Assert.Equal(type == "Notch" ? float.NaN : 100f, (float)bq.ValueByTag(3), 2);
+                    }
+                    Assert.Equal(0.7f, (float)bq.ValueByTag(4), 3);
                 }
             }
         }
