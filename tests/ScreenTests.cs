@@ -45,13 +45,26 @@ namespace LorriLix.Tests
         public void PositionLoopShowsTheDriveAndMoves()
         {
             Form1.Comm.WriteVars(new short[] { 13, 22, 40 }, new float[] { 2.5f, 1f, 0.75f });
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0, new double[] { 900, 0 }, true);
             using (var s = new Gui.Opened<FormPositionLoop>("buttonPositionLoop"))
             {
                 var f = s.Screen;
                 f.StatusChanged(null);
                 f.StatusChanged(new uint[2]);
-                Assert.Equal("2.5", Gui.Field<DataGridView>(f, "dgvTuning")[1, 0].Value);
+                var t = Gui.Field<DataGridView>(f, "dgvTuning");
+                Assert.Equal("2.5", t[1, 0].Value);
                 Assert.Equal("0.75", Gui.Field<DataGridView>(f, "dgvConfig")[1, 1].Value);
+
+                // "Biquad enabled" ticked and unticked as a click does; the drive keeps bit 12.
+                foreach (bool tick in new[] { true, false })
+                {
+                    t.CurrentCell = t[1, 4];
+                    t.BeginEdit(true);
+                    ((IDataGridViewEditingCell)t.CurrentCell).EditingCellFormattedValue = tick;
+                    t.NotifyCurrentCellDirty(true);
+                    t.EndEdit();
+                    Assert.Equal(tick ? 0x1000u : 0u, Word(900) & 0x1000);
+                }
 
                 Gui.Field<TextBox>(f, "txtPos1").Text = "7";
                 Gui.Click(f, "buttonMoveTo1_Click");

@@ -94,6 +94,14 @@ namespace Device
             return b;
         }
 
+        /// <summary>
+        /// The bit words 900-999 come as numbers and are kept as that unsigned integer.
+        /// </summary>
+        static void Store(Drive x, short id, float v)
+        {
+            x.Vars[id] = (id >= 900 && id <= 999) ? (uint)v : Bits(v);
+        }
+
         static uint Bits(float f) { return BitConverter.ToUInt32(BitConverter.GetBytes(f), 0); }
 
         static uint Adler32(byte[] b, int Offset, int Count)
@@ -165,13 +173,13 @@ namespace Device
                 case 1:     // move: the position takes the target
                     x.Vars[9] = Bits(BitConverter.ToSingle(p, 1));
                     break;
-                case 3:     // assign: id, value pairs; the bit words 900-999 come as numbers
+                case 3:     // assign: id, value pairs
                     for (int o = 1; o + 6 <= p.Length; o += 6)
-                    {
-                        short id = BitConverter.ToInt16(p, o);
-                        float v = BitConverter.ToSingle(p, o + 2);
-                        x.Vars[id] = (id >= 900 && id <= 999) ? (uint)v : Bits(v);
-                    }
+                        Store(x, BitConverter.ToInt16(p, o), BitConverter.ToSingle(p, o + 2));
+                    break;
+                case 32:    // config: an id, then values for it and the ids after it
+                    for (int o = 3; o + 4 <= p.Length; o += 4)
+                        Store(x, (short)(BitConverter.ToInt16(p, 1) + (o - 3) / 4), BitConverter.ToSingle(p, o));
                     break;
                 case 26:    // report
                     List<byte> vals = new List<byte>();
