@@ -45,6 +45,8 @@ namespace LorriLix.Tests
         {
             Gui.Connect();
             Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0, new double[] { 900, 0 }, true);
+            foreach (var key in new[] { "BiquadSelector", "BiquadSelector2" })
+                Microsoft.VisualBasic.Interaction.SaveSetting(AboutDlg.AssemblyTitle, "ServoTuner", key, "Low-Pass");
             using (var s = new Gui.Opened<FormServoTuning>("buttonServoTuning"))
             {
                 s.Screen.StatusChanged(null);
