@@ -388,9 +388,9 @@ namespace LorriLix
                 }
                 catch
                 {
-                    // On failure uc stays null and the object is still kept as the open port, so
-                    // later sends will fail on a null client.
-                    uc = null;
+                    // An address that cannot be resolved or connected makes no port; OpenPort's
+                    // caller gets the error.
+                    throw;
                 }
             }
 
@@ -583,11 +583,13 @@ namespace LorriLix
             else
             {
                 if (port != null) port.Close();
+                port = null;
                 port = new cEthernet(Id);
             }
 
             // Returns true even when opening the serial port failed; IsOpen shows whether a port
-            // is actually in place.
+            // is actually in place. A network address that cannot be opened throws and leaves no
+            // port.
             return true;
         }
 

@@ -22,6 +22,12 @@ namespace LorriLix.Tests
             Assert.Equal(10000000u, serial);
             Assert.Equal("127.0.0.1", Form1.Comm.GetId());
             Assert.Contains("127.0.0.1", Form1.Comm.DiscoverEthernetClients());
+
+            // A name that does not resolve leaves no port, so commands give null.
+            Assert.ThrowsAny<System.Net.Sockets.SocketException>(() => Form1.Comm.OpenPort("/dev/ttyS0"));
+            Assert.False(Form1.Comm.IsOpen());
+            Assert.Null(Form1.Comm.ControllerVersion(ref version, ref serial, ref application));
+            Gui.Connect();
         }
 
         [Fact]
