@@ -219,6 +219,8 @@ namespace LorriLix
 
             while (i < t)
             {
+                // A header cut short is no record.
+                if (t - i < 8) return false;
                 // Get CRC & Length
                 uint crc = BitConverter.ToUInt32(Flash, i);
                 // Records are read as a chain, each starting at the 4-byte-aligned end of the
@@ -229,6 +231,8 @@ namespace LorriLix
                 // End of space ?
                 if (signature == 0xFFFF && len == 0xFFFF)
                     return true;
+                // Nor is a length shorter than the header or past the end of the buffer.
+                if (len < 8 || len > t - i) return false;
 
                 uint crc2 = Compiler.Adler32(Flash, i + 4, len - 4);
 

@@ -33,6 +33,11 @@ namespace LorriLix.Tests
             Assert.True(FlashData.ValidateFlash(flash));
             flash[r1.Length + 9] ^= 1;
             Assert.False(FlashData.ValidateFlash(flash));
+
+            // A header cut short, or a length past the end, is refused, not read past the end.
+            Assert.False(FlashData.ValidateFlash(r1.Concat(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF }).ToArray()));
+            r1[6] = 40;
+            Assert.False(FlashData.ValidateFlash(r1));
         }
     }
 }
