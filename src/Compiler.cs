@@ -30,8 +30,9 @@ namespace LorriLix
             LineNumber();
             Compile1();
             // Compile1 returns early only on END or ELSE. At top level there is no construct for
-            // them to close, so any leftover text means a stray terminator.
-            if (cP < nP)
+            // them to close, so any leftover text, or either word on the last line, means a stray
+            // terminator.
+            if (cP < nP || LexId == END_ID || LexId == ELSE_ID)
             {
                 // Unexpected symbol, most likely unroll of IF-ELSE or LOOP-END
                 CompileError(LexId == ELSE_ID ? "Unexpected ELSE" : "Unexpected END");
@@ -301,12 +302,12 @@ namespace LorriLix
         /// <summary>
         /// Looks up names in this order: user variables V0..V(nUserVars-1), then flag names that
         /// contain '_', then system variable names. It returns Vars.Unknown (-1) when nothing
-        /// matches. The name must not be empty, because S[0] is read first.
+        /// matches, an empty name included.
         /// </summary>
         static Vars FindVar(string S)
         {
             // Find a variable id by name. Return -1 if a name is not recognized.
-            if (S[0] == 'V')
+            if (S.Length > 0 && S[0] == 'V')
             {
                 // User integer variable VVV
                 try
@@ -393,6 +394,11 @@ namespace LorriLix
                                 for (int K = 0; K < S.Length; K++)
                                     Code.Add((byte)S[K]);
                             }
+                        }
+                        else if (ComTable[iCom].nMandatoryArgs == 0 && (cP >= nP || Prog[cP] == '\n' || Prog[cP] == '\r'))
+                        {
+                            // An optional first argument omitted at the end of the line
+                            PushConst(Single.NaN);
                         }
                         else
                         {

@@ -59,6 +59,10 @@ namespace LorriLix.Tests
             string s = Decompiler.Decompile(Compiler.Compile(Program), 7);
             Assert.Equal(s, File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "Decompile7.dcp"));
             Assert.Equal(Program, s);
+
+            // A command whose arguments are all optional may be written without any.
+            byte[] p = Compiler.Compile("ppi\r\n");
+            Assert.Equal(p, Compiler.Compile(Decompiler.Decompile(p, 7)));
         }
 
         [Fact]
