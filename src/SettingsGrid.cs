@@ -135,13 +135,17 @@ namespace LorriLix
                         }
                         else if (rdt == typeof(RowDescInt))
                         {
-                            // Integer and float rows keep the default text cell and only get a
-                            // ValueType, which is used for parsing input.
+                            // Integer, float and double rows keep the default text cell and only
+                            // get a ValueType, which is used for parsing input.
                             this[c + 1, r].ValueType = typeof(int);
                         }
                         else if (rdt == typeof(RowDescFloat))
                         {
                             this[c + 1, r].ValueType = typeof(float);
+                        }
+                        else if (rdt == typeof(RowDescDouble))
+                        {
+                            this[c + 1, r].ValueType = typeof(double);
                         }
                     } else
                     {
@@ -272,7 +276,9 @@ namespace LorriLix
         {
             int Row = e.RowIndex;
             int Col = e.ColumnIndex;
-            if (Desc != null)
+            // Header cells (row -1), the new row's placeholder and, while Build rebinds, rows
+            // past a shorter Desc have no row in Desc.
+            if (Desc != null && Row >= 0 && Row < Desc.Length)
             {
                 // Only rows with a Format string are custom formatted. NaN is shown as "???", and
                 // values that aren't float or double keep the default text.

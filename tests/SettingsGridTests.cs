@@ -45,6 +45,12 @@ namespace LorriLix.Tests
                 Assert.Equal(2.5f, g.ValueByTag(1));
                 Assert.Equal(5u, g.ValueByTag(3, 1));
                 Assert.Contains("Count=7,9\r\n", g.ToText());
+
+                // A double row keeps doubles and its format.
+                g.Build(new[] { new SettingsGrid.RowDescDouble("Period", 1, 5, "F3", 0.1) });
+                g.FromText("Period=0.25\r\n");
+                Assert.Equal(0.25, g.ValueByTag(5));
+                Assert.Equal("0.250", g[1, 0].FormattedValue);
             }
         }
     }
