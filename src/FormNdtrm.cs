@@ -145,7 +145,7 @@ namespace LorriLix
         /// <summary>
         /// Row 0 of the parameter grid shows and edits these as hex, one per XCD column.
         /// </summary>
-        private UInt32[] pv900 = new UInt32[] { 0x11000, 0x11000 , 0x11000 };
+        private UInt32[] pv900 = new UInt32[] { 0x11000, 0x11000 , 0x11000, 0x11000, 0x11000 };
 
         // Upgrade
         private string[] UpgradeScriptCommand = new string[] { ":CPU", ":XCD1", ":XCD2", ":XCD3", ":XCD4", ":XCD5" };
@@ -755,6 +755,8 @@ namespace LorriLix
                         DisplayMessage(reply);
                     }
                     catch (Exception) { }
+                    // Sent above already, so not again below.
+                    return;
                 }
                 else if (radioGpioTest.Checked)
                 {
@@ -797,6 +799,7 @@ namespace LorriLix
                         DisplayMessage(reply);
                     }
                     catch (Exception) { }
+                    return;
                 }
                 else if (radioButtonSetGpo.Checked)
                 {
@@ -832,6 +835,7 @@ namespace LorriLix
                         DisplayMessage(reply);
                     }
                     catch (Exception) { }
+                    return;
                 }
 
                 // Commands built in the branches above are sent here to address 128.
@@ -948,7 +952,7 @@ namespace LorriLix
             try
             {
                 byte[] reply = Form1.Comm.ExecuteCommand(cmd, (byte)2, 128);
-                if ((reply == null) || (reply.Length < 18))
+                if ((reply == null) || (reply.Length < 22))
                 {
                     tbJoyX.Text = "";
                     tbJoyY.Text = "";
@@ -1231,7 +1235,7 @@ namespace LorriLix
                     // Erase Flash 2
                     cmd[0] = 0x50; cmd[1] = 2;
                         // The erase has to succeed before the write. A missing reply or a status
-                        // other than 1 stops the save, and the catch below shows no message.
+                        // other than 1 stops the save, and the catch below shows the message.
                         reply = Form1.Comm.ExecuteCommand(cmd, 2, 128, 5000);
                         if ((reply == null) || (reply[1] != 1))
                             throw new Exception("Cannot write to Flash 2");
@@ -1245,7 +1249,10 @@ namespace LorriLix
                         if ((reply == null) || (reply[1] != 1))
                             throw new Exception("Cannot write to Flash 2");
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
             }     
         }
 
@@ -2091,18 +2098,27 @@ namespace LorriLix
                     limits |= (byte)(Convert.ToByte(checkBoxXCD5Limit.Checked) << 4);
                     
                     try {
-                        for (int i = 0; i < flash2.Length; i++) flash2[i] = 255;
+                        // flash2 holds the block as loaded or last saved; only its limits change.
+                        Buffer.BlockCopy(BitConverter.GetBytes((short)limits), 0, flash2, ConfigSize - 10, 2);
 
                         byte[] cmd2 = new byte[2];
                         byte[] reply;
                         // Erase Flash 2 
                         cmd2[0] = 0x50; cmd2[1] = 2;
-                        // Flash 2 must erase with status 1 before command 175 writes the limits
-                        // byte. Any failure ends in the empty catch without a message.
+                        // Flash 2 must erase with status 1 before the block is written back and
+                        // command 175 writes the limits byte. Any failure is shown.
                         reply = Form1.Comm.ExecuteCommand(cmd2, 2, 128, 5000);
                         if ((reply == null) || (reply[1] != 1))
                             throw new Exception("Cannot write to Flash 2");
 
+                        // The erase cleared the whole block, so IP, mask, inserts, serial and
+                        // licence are written back as buttonXCDsSave_Click writes them.
+                        byte[] cmd = new byte[4 + MaxFlashSizeWrite];
+                        cmd[0] = 0x4e; cmd[1] = 2;
+                        Buffer.BlockCopy(flash2, 0, cmd, 4, MaxFlashSizeWrite);
+                        reply = Form1.Comm.ExecuteCommand(cmd, (byte)cmd.Length, 128);
+                        if ((reply == null) || (reply[1] != 1))
+                            throw new Exception("Cannot write to Flash 2");
 
                         // Write Flash 2
                         cmd2[0] = (byte)175; cmd2[1] = limits;
@@ -2110,7 +2126,10 @@ namespace LorriLix
                         if ((reply == null) || (reply[1] != 1))
                             throw new Exception("Cannot write to Flash 2");
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    }
                 }
             }
         }

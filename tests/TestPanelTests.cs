@@ -43,6 +43,19 @@ namespace LorriLix.Tests
                 var seen = Gui.Answering(DialogResult.OK, () => Gui.Click(f, "buttonXCDsSave_Click"));
                 Assert.Single(seen);
                 Assert.Equal(saved, Block());
+
+                // The limits alone: the rest of the block stays.
+                Gui.Field<TextBox>(f, "textIpAddress").Text = "127.0.0.1";
+                Gui.Field<CheckBox>(f, "checkBoxXCD4Limit").Checked = true;
+                Gui.Answering(DialogResult.Yes, () => Gui.Click(f, "buttonLimitsSelectSave_Click"));
+                saved[10] = 0x0A;
+                Assert.Equal(saved, Block());
+
+                // With no controller, both saves say that they failed.
+                Assert.ThrowsAny<Exception>(() => Form1.Comm.OpenPort("/dev/ttyS0"));
+                foreach (var save in new[] { "buttonXCDsSave_Click", "buttonLimitsSelectSave_Click" })
+                    Assert.Contains("Error|Cannot write to Flash 2", Gui.Answering(DialogResult.Yes, () => Gui.Click(f, save)));
+                Gui.Connect();
             }
 
             using (var s = new Gui.Opened<FormNdtrm>("buttonTestPanel"))
