@@ -249,7 +249,15 @@ namespace LorriLix
             }
             if (n >= 6)
             {
-                float v = Convert.ToSingle(dgvConfig[1, n].Value.ToString());
+                float v;
+                // An entry that is not a number, or an empty one, is not sent; the cell shows the
+                // last value again.
+                if (!float.TryParse(Convert.ToString(dgvConfig[1, n].Value), out v))
+                {
+                    dgvConfig[1, n].Value = fConfVals[n - 6].ToString();
+                    return;
+                }
+                fConfVals[n - 6] = v;
                 // Rows 6 and up map to ConfVars[3] and on, so row 6 writes var 22 and row 10
                 // writes var 72.
                 Form1.Comm.WriteVar(ConfVars[n - 6 + 3], v);

@@ -521,8 +521,9 @@ namespace LorriLix
                     // Position 2 (i = 1).
                     Form1.Comm.ExecuteCommand(1, 0, par[0], true);
                     Form1.ResetStatus();
-                    // Sets in the cached status the same bit 0x8 the worker waits on in var 900.
-                    Status[0] |= 8u;
+                    // Sets in the cached status the same bit 0x8 the worker waits on in var 900, once
+                    // a status has come.
+                    if (Status != null) Status[0] |= 8u;
                 }
                 bgBackAndForce.RunWorkerAsync(par);
             }
@@ -773,9 +774,9 @@ namespace LorriLix
 
         private void dgvMonitorFactor_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only digits and '.' get through, so signs and exponents cannot be typed; Enter is
-            // suppressed as a character but still commits.
-            e.Handled = (!Char.IsDigit(e.KeyChar) && e.KeyChar != '.');
+            // Only digits, '.' and Backspace get through, so signs and exponents cannot be typed;
+            // Enter is suppressed as a character but still commits.
+            e.Handled = (!Char.IsDigit(e.KeyChar) && e.KeyChar != '.' && e.KeyChar != '\b');
             if (e.KeyChar.ToString() == "\r")
                 dgvMonitor.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
@@ -864,7 +865,12 @@ namespace LorriLix
         private void dgvMotionPars_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             float Val;
-            Val = Convert.ToSingle(dgvMotionPars[1, e.RowIndex].Value.ToString());
+            // Text that is no number is not sent; the cell shows the drive's value again.
+            if (!float.TryParse(Convert.ToString(dgvMotionPars[1, e.RowIndex].Value), out Val))
+            {
+                dgvMotionPars[1, e.RowIndex].Value = Form1.Comm.ReadVar(MotionPars[e.RowIndex]).ToString();
+                return;
+            }
             Form1.Comm.WriteVar(MotionPars[e.RowIndex], Val);
         }
 
@@ -898,12 +904,13 @@ namespace LorriLix
             int i = e.RowIndex;
             try
             {
-                // An unparseable entry writes 0 to the device.
+                // An unparseable entry is not sent; the cell shows the last value again.
                 ConfVals[i] = Convert.ToSingle(dgvConfig[1, i].Value.ToString());
             }
             catch
             {
-                ConfVals[i] = 0;
+                dgvConfig[1, i].Value = ConfVals[i].ToString();
+                return;
             }
             Form1.Comm.WriteVar(ConfVars[i], ConfVals[i]);
         }

@@ -527,7 +527,8 @@ namespace LorriLix
                 {
                     Form1.Comm.ExecuteCommand((byte)Communication.Command.Move, 0, fPars[0], true);
                     Form1.ResetStatus();
-                    Status[0] |= 8u;
+                    // Before any status has come there is no cached word to mark.
+                    if (Status != null) Status[0] |= 8u;
                 }
                 bgBackAndForce.RunWorkerAsync(fPars);
             }
@@ -771,7 +772,7 @@ namespace LorriLix
 
         private void dgvMonitorFactor_KeyPress(object sender, KeyPressEventArgs e)
         {
-            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '.';
+            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '.' && e.KeyChar != '\b';
             if (e.KeyChar.ToString() == "\r") dgvMonitor.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
@@ -853,7 +854,13 @@ namespace LorriLix
 
         private void dgvMotionPars_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            float value = Convert.ToSingle(dgvMotionPars[1, e.RowIndex].Value.ToString());
+            float value;
+            // Text that is no number is not sent; the cell shows the drive's value again.
+            if (!float.TryParse(Convert.ToString(dgvMotionPars[1, e.RowIndex].Value), out value))
+            {
+                dgvMotionPars[1, e.RowIndex].Value = Form1.Comm.ReadVar(MotionPars[e.RowIndex]).ToString();
+                return;
+            }
             Form1.Comm.WriteVar( MotionPars[e.RowIndex], value);
         }
 
@@ -891,12 +898,13 @@ namespace LorriLix
             int i = e.RowIndex;
             try
             {
-                // A non-numeric entry is sent as 0 while the cell keeps showing the text.
+                // A non-numeric entry is not sent, and the cell shows the last value again.
                 ConfVals[i] = Convert.ToSingle(dgvConfig[1, i].Value.ToString());
             }
             catch
             {
-                ConfVals[i] = 0.0f;
+                dgvConfig[1, i].Value = ConfVals[i].ToString();
+                return;
             }
             Form1.Comm.WriteVar(ConfVars[i], ConfVals[i]);
         }
@@ -939,8 +947,8 @@ namespace LorriLix
                     NewVal[0] &= ~(uint)0x80001000;
                     if (dgvBiquad1.GetEnable()) NewVal[0] |= 1 << 12;
                     // The new word is cached so later SetBqFactors calls see the current enable
-                    // bit.
-                    TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
+                    // bit; before the first Synchronize there is no cache yet.
+                    if (TuneVals != null) TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
                     Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0,
                         new double[] { 900, NewVal[0] }, true);
                 }
@@ -980,7 +988,7 @@ namespace LorriLix
                     NewVal[0] = BitConverter.ToUInt32(BitConverter.GetBytes(NewFlags[0]), 0);
                     NewVal[0] &= ~(uint)0x80002000;
                     if (dgvBiquad2.GetEnable()) NewVal[0] |= 1 << 13;
-                    TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
+                    if (TuneVals != null) TuneVals[iFlags] = BitConverter.ToSingle(BitConverter.GetBytes(NewVal[0]), 0);
                     Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0,
                 new double[] { 900, NewVal[0] }, true);
                 }

@@ -41,6 +41,28 @@ namespace LorriLix.Tests
         }
 
         [Fact]
+        public void EnableTickedBeforeTheFirstSynchronize()
+        {
+            Gui.Connect();
+            Form1.Comm.ExecuteCommand((byte)Communication.Command.Assign, 0, new double[] { 900, 0 }, true);
+            // As at the program's start: no Synchronize has read the drive yet.
+            typeof(FormServoTuning).GetField("TuneVals", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            using (var owner = new Form())
+            {
+                var f = new FormServoTuning();
+                owner.Show();
+                f.Show(owner);
+                foreach (var stage in new[] { new { Grid = "dgvBiquad1", Bit = 0x1000u }, new { Grid = "dgvBiquad2", Bit = 0x2000u } })
+                {
+                    Gui.Field<Biquad>(f, stage.Grid)[1, 0].Value = true;
+                    uint w = BitConverter.ToUInt32(BitConverter.GetBytes(Form1.Comm.ReadVars(new short[] { 900 })[0]), 0);
+                    Assert.Equal(stage.Bit, w & stage.Bit);
+                }
+                f.Close();
+            }
+        }
+
+        [Fact]
         public void ServoTuningWritesBothStagesAndTheirEnableBits()
         {
             Gui.Connect();

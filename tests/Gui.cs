@@ -91,6 +91,19 @@ namespace LorriLix.Tests
             public void Dispose() { Main.Close(); Pump(100); }
         }
 
+        /// <summary>
+        /// Types Text into a grid cell and ends the edit, as a user does.
+        /// </summary>
+        public static void Type(DataGridView g, int Col, int Row, string Text)
+        {
+            if (g.Parent is TabPage) ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
+            g.CurrentCell = g[Col, Row];
+            g.BeginEdit(true);
+            g.EditingControl.Text = Text;
+            g.NotifyCurrentCellDirty(true);
+            g.EndEdit();
+        }
+
         public static bool PumpUntil(Func<bool> done, int ms = 5000)
         {
             var sw = Stopwatch.StartNew();

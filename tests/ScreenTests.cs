@@ -32,6 +32,10 @@ namespace LorriLix.Tests
 
                 g[1, 8].Value = "12.5";
                 Assert.Equal(12.5f, Form1.Comm.ReadVar(39));
+                // Text that is no number is not sent, and the cell shows the value again.
+                Gui.Type(g, 1, 8, "abc");
+                Assert.Equal(12.5f, Form1.Comm.ReadVar(39));
+                Assert.Equal("12.5", g[1, 8].Value);
 
                 Gui.Field<TextBox>(f, "TextBoxOLC").Text = "25";
                 f.GetType().GetMethod("TextBoxOLC_KeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') });
@@ -70,6 +74,48 @@ namespace LorriLix.Tests
                 Gui.Click(f, "buttonMoveTo1_Click");
                 Assert.Equal(7f, Form1.Comm.ReadVar(9));
                 Assert.True(Gui.PumpUntil(() => Gui.Field<TextBox>(f, "txtFPos").Text == "7"));
+            }
+        }
+
+        [Theory]
+        [InlineData("buttonPositionLoop")]
+        [InlineData("buttonServoTuning")]
+        public void EntriesThatAreNoNumbersAreNotSent(string button)
+        {
+            Form1.Comm.WriteVars(new short[] { 40, 1 }, new float[] { 0.75f, 6f });
+            using (var s = new Gui.Opened<Form>(button))
+            {
+                Assert.True(Gui.PumpUntil(() => "0.75".Equals(Gui.Field<DataGridView>(s.Screen, "dgvConfig")[1, 1].Value)));
+                foreach (var cell in new[] { new { Grid = "dgvConfig", Row = 1, Id = (short)40, Value = "0.75" }, new { Grid = "dgvMotionPars", Row = 0, Id = (short)1, Value = "6" } })
+                {
+                    var g = Gui.Field<DataGridView>(s.Screen, cell.Grid);
+                    Gui.Type(g, 1, cell.Row, "abc");
+                    Assert.Equal(float.Parse(cell.Value), Form1.Comm.ReadVar(cell.Id));
+                    Assert.Equal(cell.Value, g[1, cell.Row].Value);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(typeof(FormPositionLoop))]
+        [InlineData(typeof(FormServoTuning))]
+        public void BackAndForthStartsBeforeAnyStatus(Type screen)
+        {
+            using (var owner = new Form())
+            {
+                // Shown without the main window's status reader, so no status has come.
+                var f = (Form)Activator.CreateInstance(screen);
+                owner.Show();
+                f.Show(owner);
+                Gui.Field<TextBox>(f, "txtPos1").Text = "3";
+                Gui.Field<TextBox>(f, "txtDelay").Text = "50";
+                var worker = Gui.Field<System.ComponentModel.BackgroundWorker>(f, "bgBackAndForce");
+                Gui.Click(f, "buttonBackAndForce_Click");
+                Assert.Equal(3f, Form1.Comm.ReadVar(9));
+                Assert.True(worker.IsBusy);
+                Gui.Click(f, "buttonBackAndForce_Click");
+                Assert.True(Gui.PumpUntil(() => !worker.IsBusy));
+                f.Close();
             }
         }
 
