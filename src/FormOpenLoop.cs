@@ -254,7 +254,9 @@ namespace LorriLix
                 // last value again.
                 if (!float.TryParse(Convert.ToString(dgvConfig[1, n].Value), out v))
                 {
+                    dgvConfig.CellValueChanged -= dgvConfig_CellValueChanged;
                     dgvConfig[1, n].Value = fConfVals[n - 6].ToString();
+                    dgvConfig.CellValueChanged += dgvConfig_CellValueChanged;
                     return;
                 }
                 fConfVals[n - 6] = v;

@@ -868,7 +868,9 @@ namespace LorriLix
             // Text that is no number is not sent; the cell shows the drive's value again.
             if (!float.TryParse(Convert.ToString(dgvMotionPars[1, e.RowIndex].Value), out Val))
             {
+                dgvMotionPars.CellValueChanged -= dgvMotionPars_CellValueChanged;
                 dgvMotionPars[1, e.RowIndex].Value = Form1.Comm.ReadVar(MotionPars[e.RowIndex]).ToString();
+                dgvMotionPars.CellValueChanged += dgvMotionPars_CellValueChanged;
                 return;
             }
             Form1.Comm.WriteVar(MotionPars[e.RowIndex], Val);
@@ -909,7 +911,9 @@ namespace LorriLix
             }
             catch
             {
+                dgvConfig.CellValueChanged -= dgvConfig_CellValueChanged;
                 dgvConfig[1, i].Value = ConfVals[i].ToString();
+                dgvConfig.CellValueChanged += dgvConfig_CellValueChanged;
                 return;
             }
             Form1.Comm.WriteVar(ConfVars[i], ConfVals[i]);

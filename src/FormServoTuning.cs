@@ -858,7 +858,9 @@ namespace LorriLix
             // Text that is no number is not sent; the cell shows the drive's value again.
             if (!float.TryParse(Convert.ToString(dgvMotionPars[1, e.RowIndex].Value), out value))
             {
+                dgvMotionPars.CellValueChanged -= new DataGridViewCellEventHandler(dgvMotionPars_CellValueChanged);
                 dgvMotionPars[1, e.RowIndex].Value = Form1.Comm.ReadVar(MotionPars[e.RowIndex]).ToString();
+                dgvMotionPars.CellValueChanged += new DataGridViewCellEventHandler(dgvMotionPars_CellValueChanged);
                 return;
             }
             Form1.Comm.WriteVar( MotionPars[e.RowIndex], value);
@@ -903,7 +905,9 @@ namespace LorriLix
             }
             catch
             {
+                dgvConfig.CellValueChanged -= new DataGridViewCellEventHandler(dgvConfig_CellValueChanged);
                 dgvConfig[1, i].Value = ConfVals[i].ToString();
+                dgvConfig.CellValueChanged += new DataGridViewCellEventHandler(dgvConfig_CellValueChanged);
                 return;
             }
             Form1.Comm.WriteVar(ConfVars[i], ConfVals[i]);
